@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class Paused : MonoBehaviour {
+
+	public GUIController guiController;
+	
+	private bool paused;
+	
+	// Use this for initialization
+	void Start () {
+		guiController.Unpaused();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if(Input.GetKeyDown(KeyCode.Escape))
+		{
+			SetPause();
+		}
+	}
+	
+	public void SetPause()
+	{
+		if(!paused)
+		{	
+			// The pause ad and panel come after a 0.25 second delay; paused stays false until
+			// Pause runs.
+			Invoke("Pause",0.25f);
+		}
+		else
+		{
+			guiController.Unpaused();
+			paused=false;
+		}
+	}
+	
+	private void Pause()
+	{
+		if(AdsManager.Instance)
+		{
+			AdsManager.Instance.ShowAds(Location.Pause);
+		}
+		guiController.Paused();
+		paused=true;
+	}
+	
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class test : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+			
+		
+			int m=10000;
+			
+			string verifyString=m+(string.Empty);
+			
+			// Logs the expected verify hash for 10000 coins.
+			Debug.Log(Utilities.Md5Sum(verifyString));
+			
+	}
+	
+}
