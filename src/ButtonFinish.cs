@@ -42,4 +42,9 @@ public class ButtonFinish : Button1 {
 			pausedT.gameObject.GetComponent<Paused>().SetPause();
 		}
 	}
+
+	public enum State {
+		Next,
+		Restart
+	}
 }

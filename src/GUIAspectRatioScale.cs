@@ -46,4 +46,9 @@ public class GUIAspectRatioScale : MonoBehaviour {
 		}
 		return exist;
 	}
+
+	public enum SizeBy {
+		Width,
+		Height
+	}
 }

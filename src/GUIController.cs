@@ -23,6 +23,15 @@ public class GUIController : MonoBehaviour {
 	/// Reached through SendMessage from FinishTrigger.
 	/// </summary>
 	void RaceOver () {
+		Timer			timer			= timerT.gameObject.GetComponent<Timer>();
+		ButtonFinish	buttonFinish	= buttonFinishT.gameObject.GetComponent<ButtonFinish>();
+		if (timer.GetTime() > 0) {
+			MissionComplete();
+			PlayerPrefs.SetInt("playerLevel", PlayerPrefs.GetInt("playerLevel") + 1);
+			buttonFinish.SetState(ButtonFinish.State.Next);
+		} else {
+			buttonFinish.SetState(ButtonFinish.State.Restart);
+		}
 	}
 
 	public void SetTimer (float outTime) {

@@ -13,9 +13,6 @@ public class GameCarList : MonoBehaviour {
 	
 	void Awake()
 	{
-		// Every saved preference is cleared here, so LoadPlayerCar below always falls back to car
-		// 0.
-		PlayerPrefs.DeleteAll();
 		InitGO();
 		LoadPlayerCar();
 		
