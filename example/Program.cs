@@ -6,10 +6,7 @@ using UnityEngine;
 
 public static class Program {
 	public static void Main (string[] args) {
-		Do(() => {
-			Scenes.Load(args.Length > 0 ? args[0] : "menu");
-			Scenes.Run(Scenes.Step);
-		});
+		Do(() => Scenes.Start(args.Length > 0 ? args[0] : "menu"));
 		string line;
 		while ((line = Console.ReadLine()) != null) {
 			string[] words = line.Trim().Split(' ', 2);
@@ -25,7 +22,7 @@ public static class Program {
 					case "key":		Scenes.Key(Enum.Parse<KeyCode>(arg));	break;
 					case "hit":		Scenes.Hit(arg);		break;
 					case "wait":	Scenes.Run(float.Parse(arg, CultureInfo.InvariantCulture));	break;
-					case "load":	Scenes.Load(arg);	Scenes.Run(Scenes.Step);	break;
+					case "load":	Scenes.Start(arg);		break;
 					default:		throw new ArgumentException("unknown action " + words[0] + " (tap, click, key, hit, wait, load)");
 				}
 			});

@@ -30,6 +30,12 @@ public static class Scenes {
 		build();
 	}
 
+	/// <summary>Loads the scene and runs its first frame.</summary>
+	public static void Start (string scene) {
+		Load(scene);
+		Run(Step);
+	}
+
 	/// <summary>Frames of Step seconds, loading each scene that a script asks for (with its first frame).</summary>
 	public static void Run (float seconds) {
 		for (int i = Math.Max(1, (int)Math.Round(seconds / Step)); i > 0; i--) {
@@ -208,13 +214,15 @@ public static class Scenes {
 		gui.labelYouWinT = Label("YouWin", null, "YOU WIN !", false).transform;
 		gui.moneyT = money.transform;
 
-		Add<FinishTrigger>("Finish").checkpoint = new bool[3];
-		Find("Finish").AddComponent<Collider>();
+		FinishTrigger finish = Add<FinishTrigger>("Finish");
+		finish.checkpoint = new bool[3];
+		finish.gameObject.AddComponent<Collider>();
 		Transform pickups = Obj("Pickups").transform;
 		Transform[] packs = new Transform[3];
 		for (int i = 0; i < 3; i++) {
-			Add<CheckpointTrigger>("Checkpoint" + i).id = i;
-			Find("Checkpoint" + i).AddComponent<Collider>();
+			CheckpointTrigger checkpoint = Add<CheckpointTrigger>("Checkpoint" + i);
+			checkpoint.id = i;
+			checkpoint.gameObject.AddComponent<Collider>();
 			packs[i] = Add<Collider>("Gold" + i, pickups).transform;
 			packs[i].gameObject.AddComponent<MeshRenderer>();
 			packs[i].gameObject.AddComponent<CheckCube>();

@@ -10,11 +10,6 @@ public abstract class GameTest {
 		Engine.Reset();
 	}
 
-	protected static void Start (string scene) {
-		Scenes.Load(scene);
-		Scenes.Run(Scenes.Step);
-	}
-
 	protected static T Get<T> (string name) where T : Component {
 		return Scenes.Find(name).GetComponent<T>();
 	}

@@ -8,7 +8,7 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void J1_MainMenu () {
-		Start("menu");
+		Scenes.Start("menu");
 		GUIControllerGarage2 gui = Get<GUIControllerGarage2>("GUI");
 		Assert.True(Logged("ad asked: MainMenu"));
 		Assert.True(gui.btnAdsOffGO.activeSelf);
@@ -24,7 +24,7 @@ public class JobTests : GameTest {
 		Scenes.Click("BtnExit");
 		Assert.True(Logged("LoadLevel ads"));
 		Assert.Equal(1, Time.timeScale);
-		Start("menu");
+		Scenes.Start("menu");
 		AudioListener.pause = true;
 		Scenes.Click("BtnPlay");
 		Assert.False(AudioListener.pause);
@@ -33,7 +33,7 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void J2_GarageBrowsing () {
-		Start("menu");
+		Scenes.Start("menu");
 		GUIControllerGarage2 gui = Get<GUIControllerGarage2>("GUI");
 		Assert.True(Logged("ad asked: Garage"));
 		Assert.Equal("Car1", ActiveCar("CarList"));
@@ -54,7 +54,7 @@ public class JobTests : GameTest {
 	[Fact]
 	public void J3_BuyingACar () {
 		SaveMoney(5000);
-		Start("garage");
+		Scenes.Start("garage");
 		Scenes.Tap("Next");
 		Assert.Equal("price : 1000", Text("Price"));
 		Scenes.Tap("Buy");
@@ -71,7 +71,7 @@ public class JobTests : GameTest {
 	[Fact]
 	public void J4_ChoosingACar () {
 		SaveCarList("110");
-		Start("menu");
+		Scenes.Start("menu");
 		GUIControllerGarage2 gui = Get<GUIControllerGarage2>("GUI");
 		Scenes.Click("BtnCar");
 		Scenes.Click("NextCar");
@@ -79,7 +79,7 @@ public class JobTests : GameTest {
 		Assert.Equal(1, PlayerPrefs.GetInt("playerCar"));
 		Assert.True(gui.guiMain.activeSelf);
 		Assert.False(gui.guiGarage.activeSelf);
-		Start("garage");
+		Scenes.Start("garage");
 		Assert.Equal("Car2", ActiveCar("CarList"));
 		Scenes.Tap("Prev");
 		Scenes.Tap("Select");
@@ -91,10 +91,10 @@ public class JobTests : GameTest {
 	public void J4_ChosenCarRacesAndTheSavedGameStays () {
 		SaveCarList("110");
 		SaveMoney(700);
-		Start("garage");
+		Scenes.Start("garage");
 		Scenes.Tap("Next");
 		Scenes.Tap("Select");
-		Start("level1");
+		Scenes.Start("level1");
 		GameObject car = Scenes.Find("Car2");
 		Assert.Equal("Car2", ActiveCar("Cars"));
 		Assert.Equal(Scenes.Find("StartPoint").transform.position, car.transform.position);
@@ -108,7 +108,7 @@ public class JobTests : GameTest {
 		SaveCarList("101");
 		PlayerPrefs.SetInt("playerCar", 2);
 		PlayerPrefs.SetString(Utilities.playerCarVerifyField, Utilities.Md5Sum("2"));
-		Start("menu");
+		Scenes.Start("menu");
 		Assert.Equal("10000", Scenes.Find("PlayerMoney").GetComponent<Text>().text);
 		Assert.Equal("Car3", ActiveCar("CarList"));
 		Assert.False(Scenes.Find("Car3").GetComponent<CarLocked>().carLocked);
@@ -119,9 +119,9 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void J6_LevelPreview () {
-		Start("menu");
+		Scenes.Start("menu");
 		PlayerPrefs.SetInt("playerLevel", 1);
-		Start("preview");
+		Scenes.Start("preview");
 		Assert.Equal("LEVEL 2", Text("LevelLabel"));
 		Assert.True(Logged("ad asked: Preview"));
 		Scenes.Run(4.8f);
@@ -133,7 +133,7 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void J7_RaceStart () {
-		Start("level1");
+		Scenes.Start("level1");
 		GameObject car = Scenes.Find("Car1");
 		Assert.Equal("Car1", ActiveCar("Cars"));
 		Assert.Same(car.transform, Get<AutoCam>("Camera").Target);
@@ -152,7 +152,7 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void J8_RaceTimer () {
-		Start("level1");
+		Scenes.Start("level1");
 		GUIController gui = Get<GUIController>("GUIController");
 		Timer timer = Get<Timer>("Timer");
 		Assert.Equal("Time: 60.00", Text("Timer"));
@@ -169,7 +169,7 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void J9_Pickups () {
-		Start("level1");
+		Scenes.Start("level1");
 		GameObject gold = Scenes.Find("Gold0");
 		GUIText prize = Scenes.Find("Prize").guiText;
 		Quaternion before = gold.transform.rotation;
@@ -188,7 +188,7 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void J10_FinishInTimeWinsAndOpensTheNextLevel () {
-		Start("level1");
+		Scenes.Start("level1");
 		foreach (string trigger in lap) {
 			Scenes.Hit(trigger);
 		}
@@ -219,8 +219,8 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void J11_Pause () {
-		Start("menu");
-		Start("level1");
+		Scenes.Start("menu");
+		Scenes.Start("level1");
 		GameObject pedals = Scenes.Find("Pedals");
 		Scenes.Key(KeyCode.Escape);
 		Assert.Equal(1, Time.timeScale);
@@ -244,7 +244,7 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void J12_TouchButtonPressEffect () {
-		Start("garage");
+		Scenes.Start("garage");
 		GUIText next = Scenes.Find("Next").guiText;
 		Scenes.Tap("Next");
 		Assert.Equal("Car2", ActiveCar("CarList"));
@@ -257,7 +257,7 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void J12_ButtonsThatLoadOpenAskAndShow () {
-		Start("menu");
+		Scenes.Start("menu");
 		Debug.log.Clear();
 		Make<MoreApps>("More");
 		Make<GoGooglePlay>("Link").googlePlayLink = "market://details?id=x";
@@ -307,7 +307,7 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void J14_MissionHud () {
-		Start("level1");
+		Scenes.Start("level1");
 		GUIController gui = Get<GUIController>("GUIController");
 		gui.SetMissionString("Gold", "found");
 		Assert.Equal("Gold 0 found", Text("MissionStatus"));

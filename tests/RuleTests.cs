@@ -13,7 +13,7 @@ public class RuleTests : GameTest {
 		PlayerPrefs.SetString("carListStr", "111");
 		PlayerPrefs.SetInt("playerCar", 2);
 		PlayerPrefs.SetString(Utilities.playerCarVerifyField, Utilities.Md5Sum("1"));
-		Start("menu");
+		Scenes.Start("menu");
 		Assert.Equal(0, PlayerPrefs.GetInt("money"));
 		Assert.Equal("100", PlayerPrefs.GetString("carListStr"));
 		Assert.Equal(0, PlayerPrefs.GetInt("playerCar"));
@@ -22,14 +22,14 @@ public class RuleTests : GameTest {
 
 		Engine.Reset();
 		SaveCarList("11");
-		Start("menu");
+		Scenes.Start("menu");
 		Assert.Equal("100", PlayerPrefs.GetString("carListStr"));
 	}
 
 	[Fact]
 	public void BuyingWithTooLittleMoneyChangesNothing () {
 		SaveMoney(500);
-		Start("garage");
+		Scenes.Start("garage");
 		Scenes.Tap("Next");
 		Scenes.Tap("Buy");
 		Assert.True(Scenes.Find("Car2").GetComponent<CarLocked>().carLocked);
@@ -48,7 +48,7 @@ public class RuleTests : GameTest {
 
 	[Fact]
 	public void EmptyLevelNamesAndLinksOnlyWarn () {
-		Start("menu");
+		Scenes.Start("menu");
 		Get<GUIControllerGarage2>("GUI").googlePlayLink = "";
 		Scenes.Click("BtnRateApp");
 		Make<LoadLevel>("Load");
@@ -63,7 +63,7 @@ public class RuleTests : GameTest {
 	[Fact]
 	public void PreviewAtTheLastEntryComesSoonAndWaitAdsHoldsOrLoads () {
 		PlayerPrefs.SetInt("playerLevel", 2);
-		Start("preview");
+		Scenes.Start("preview");
 		Assert.Equal("LEVEL 3", Text("LevelLabel"));
 		Assert.Equal("Coming Soon ...", Text("LoadingLabel"));
 		Assert.Equal(1, PlayerPrefs.GetInt("playerLevel"));
@@ -77,7 +77,7 @@ public class RuleTests : GameTest {
 
 	[Fact]
 	public void TouchesOutsideLaterOrWithinTheDelayDoNotClick () {
-		Start("garage");
+		Scenes.Start("garage");
 		Rect next = Scenes.Find("Next").guiText.GetScreenRect();
 		Input.touches.Add(new Touch { phase = TouchPhase.Began, position = new Vector2(next.x - 1, next.y + 1) });
 		Scenes.Run(Scenes.Step);
@@ -91,7 +91,7 @@ public class RuleTests : GameTest {
 
 	[Fact]
 	public void TimeOutIsReportedOnceAndTestModeCountsTheLevelTime () {
-		Start("level1");
+		Scenes.Start("level1");
 		Scenes.Run(65);
 		GUIController gui = Get<GUIController>("GUIController");
 		gui.HideMissionTimeIsOut();
@@ -107,7 +107,7 @@ public class RuleTests : GameTest {
 
 	[Fact]
 	public void Checkpoints2PaysInTurnBringsPickupsBackAndWinsAfterTwoLaps () {
-		Start("level1");
+		Scenes.Start("level1");
 		GameObject[] golds = { Scenes.Find("Gold0"), Scenes.Find("Gold1"), Scenes.Find("Gold2") };
 		foreach (GameObject gold in golds) {
 			Scenes.Hit(gold.name);
@@ -127,10 +127,10 @@ public class RuleTests : GameTest {
 
 	[Fact]
 	public void PrizeMoneyPaysPerPackAndTakenPacksStayGone () {
-		Start("level2");
+		Scenes.Start("level2");
 		Scenes.Hit("Gold1");
 		Assert.Equal(50, PlayerPrefs.GetInt("money"));
-		Start("level2");
+		Scenes.Start("level2");
 		Assert.Null(GameObject.Find("Gold1"));
 		Assert.True(Scenes.Find("Gold0"));
 		Scenes.Hit("Gold0");
@@ -159,7 +159,7 @@ public class RuleTests : GameTest {
 
 	[Fact]
 	public void CheckpointsCountOnlyInOrderAndTheFinishNeedsThemAll () {
-		Start("level1");
+		Scenes.Start("level1");
 		FinishTrigger finish = Get<FinishTrigger>("Finish");
 		Scenes.Hit("Checkpoint1");
 		Scenes.Hit("Checkpoint0");
