@@ -23,12 +23,13 @@ public class Paused : MonoBehaviour {
 	{
 		if(!paused)
 		{	
-			// The pause ad and panel come after a 0.25 second delay; paused stays false until
-			// Pause runs.
+			// The pause ad and panel come after a 0.25 second delay; a press before then cancels it.
+			paused=true;
 			Invoke("Pause",0.25f);
 		}
 		else
 		{
+			CancelInvoke("Pause");
 			guiController.Unpaused();
 			paused=false;
 		}

@@ -27,6 +27,7 @@ public class PreviewSceneController : MonoBehaviour {
 		if(currentLevel>=(levels.Length-1))
 		{
 			PlayerPrefs.SetInt("playerLevel", levels.Length-2);
+			currentLevel = levels.Length-1;
 			
 			if(loadingLabelT)
 			{
@@ -66,7 +67,7 @@ public class PreviewSceneController : MonoBehaviour {
 	
 	private void LoadGame()
 	{
-		// currentLevel is still the value read at Start, even when the stored value was lowered.
+		// currentLevel is the value read at Start, held at the last entry when it was at or past it.
 		Application.LoadLevel(levels[currentLevel]);
 	}
 	

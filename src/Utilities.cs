@@ -22,6 +22,7 @@ public class Utilities
 		    // hash bytes
 		    System.Security.Cryptography.MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
 		    byte[] hashBytes = md5.ComputeHash(bytes);
+		    md5.Clear();
 		    
 		    // Convert the hash bytes to a string (base 16)
 		    string hashString = string.Empty;

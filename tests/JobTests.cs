@@ -129,6 +129,10 @@ public class JobTests : GameTest {
 		Scenes.Run(0.2f);
 		Assert.True(Logged("LoadLevel level2"));
 		Assert.True(Scenes.Find("Pickups").GetComponent<PrizeMoney>());
+		PlayerPrefs.SetInt("playerLevel", 3);
+		Scenes.Start("preview");
+		Scenes.Run(5);
+		Assert.True(Logged("LoadLevel menu"));
 	}
 
 	[Fact]
