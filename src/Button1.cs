@@ -27,13 +27,9 @@ public class Button1 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Vector2		point;
 		if (Input.touchCount > 0) {
 			if (Input.GetTouch(0).phase == TouchPhase.Began) {
-				Touch	touch	= Input.GetTouch(0);
-				point			= touch.position;
-						
-				if (rect.Contains(point)) {
+				if (rect.Contains(Input.GetTouch(0).position)) {
 					ButtonClickState();
 				}
 			}

@@ -33,7 +33,6 @@ public class FinishTrigger : MonoBehaviour {
 	/// True only when every flag is set; an empty array counts as all checked.
 	/// </summary>
 	bool AllCheckPointsChecked () {
-		bool		allChecked			= false;
 		int			count				= 0;
 		foreach (bool b in checkpoint) {
 			if (b) {
@@ -41,10 +40,7 @@ public class FinishTrigger : MonoBehaviour {
 			}
 		}
 
-		if (count == checkpoint.Length) {
-			allChecked					= true;
-		}
-		return				allChecked;
+		return count == checkpoint.Length;
 	}
 
 	/// <summary>

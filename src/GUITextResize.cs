@@ -13,7 +13,7 @@ public class GUITextResize : MonoBehaviour {
 			//calculate the font size from the one set in the editor
 			float height = (float)guiText.fontSize/basicHeight;
 			//and apply it with regards to the current window's height
-			int newFontSize = Mathf.RoundToInt ( (Screen.height)*height );
+			int newFontSize = Mathf.RoundToInt ( Screen.height*height );
 			guiText.fontSize = newFontSize;
 		}
 	}

@@ -15,7 +15,7 @@ public class Utilities
 	  {
 			// A fixed string is appended before hashing, so a hash of the plain value alone does
 			// not match.
-			strToEncrypt=strToEncrypt+randomString+string.Empty;
+			strToEncrypt=strToEncrypt+randomString;
 		    System.Text.UTF8Encoding ue = new System.Text.UTF8Encoding();
 		    byte[] bytes = ue.GetBytes(strToEncrypt);
 		    
