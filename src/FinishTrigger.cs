@@ -6,7 +6,7 @@ public class FinishTrigger : MonoBehaviour {
 	/// Length set in the inspector; each index matches a CheckpointTrigger id.
 	/// </summary>
 	public 	bool[]		checkpoint;
-			Transform	guiController;
+			Transform	guiControllerT;
 
 	// Use this for initialization
 	void Start () {
@@ -15,7 +15,7 @@ public class FinishTrigger : MonoBehaviour {
 	
 	void InitGO () {
 		try {
-			guiController			= GameObject.Find("GUIController").transform;
+			guiControllerT			= GameObject.Find("GUIController").transform;
 		} catch {
 			Debug.LogWarning("GameObject GUIController not found. This is NO GOOD !");
 		}
@@ -24,7 +24,7 @@ public class FinishTrigger : MonoBehaviour {
 	void OnTriggerEnter (Collider other) {
 		if (other.tag == "CarCollider") {
 			if (AllCheckPointsChecked()) {
-				guiController.gameObject.SendMessage("RaceOver");
+				guiControllerT.gameObject.SendMessage("RaceOver");
 			}
 		}
 	}
@@ -47,12 +47,12 @@ public class FinishTrigger : MonoBehaviour {
 	/// Checkpoints must be passed in order: an id counts only if the previous one is set; ids out
 	/// of range are ignored.
 	/// </summary>
-	public void SetCheckPointState (int _id) {
-		if (_id == 0) {
-			checkpoint[_id]				= true;
-		} else if (_id > 0 && _id < checkpoint.Length) {
-			if (checkpoint[_id - 1]) {
-				checkpoint[_id]			= true;
+	public void SetCheckPointState (int id) {
+		if (id == 0) {
+			checkpoint[id]				= true;
+		} else if (id > 0 && id < checkpoint.Length) {
+			if (checkpoint[id - 1]) {
+				checkpoint[id]			= true;
 			} else {
 				return;
 			}

@@ -4,14 +4,14 @@ using UnityEngine.UI;
 public class PlayerMoney : MonoBehaviour {
 	
 	private int money;
-	private string clickSound="coin_bay";
+	private string coinSound="coin_bay";
 	
 	// Use this for initialization
 	void Start () {
 		// Adds its own audio source for the coin sound, so the object needs none set up in the
 		// editor.
 		gameObject.AddComponent<AudioSource>();
-		GetComponent<AudioSource>().clip = Resources.Load(clickSound) as AudioClip;
+		GetComponent<AudioSource>().clip = Resources.Load(coinSound) as AudioClip;
 		GetComponent<AudioSource>().playOnAwake = false;
 		LoadMoney();
 	}
@@ -60,10 +60,10 @@ public class PlayerMoney : MonoBehaviour {
 		return money;
 	}
 	
-	public void AddMoney(int m, bool sound)
+	public void AddMoney(int amount, bool sound)
 	{
-		// A negative m takes money away; nothing here stops the total going below zero.
-		money+=m;
+		// A negative amount takes money away; nothing here stops the total going below zero.
+		money+=amount;
 		// The new total and its hash are written together so that the next LoadMoney check passes.
 		PlayerPrefs.SetInt("money", money);
 		PlayerPrefs.SetString(Utilities.moneyVerifyField, Utilities.Md5Sum(money+(string.Empty)));

@@ -6,9 +6,9 @@ public class test : MonoBehaviour {
 	void Start () {
 			
 		
-			int m=10000;
+			int money=10000;
 			
-			string verifyString=m+(string.Empty);
+			string verifyString=money+(string.Empty);
 			
 			// Logs the expected verify hash for 10000 coins.
 			Debug.Log(Utilities.Md5Sum(verifyString));
