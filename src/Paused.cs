@@ -42,7 +42,6 @@ public class Paused : MonoBehaviour {
 			AdsManager.Instance.ShowAds(Location.Pause);
 		}
 		guiController.Paused();
-		paused=true;
 	}
 	
 }
